@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>A launch of the game through the example's scenes, its commands and its output.</summary>
+public sealed class Game : IDisposable
+{
+    readonly TextWriter console = Console.Out;
+    readonly StringWriter output = new StringWriter();
+
+    public Game(bool keepPrefs = false)
+    {
+        Console.SetOut(output);
+        Launch(keepPrefs);
+    }
+
+    /// <summary>A fresh process: no objects, no static state, and empty preferences unless kept.</summary>
+    public static void Launch(bool keepPrefs)
+    {
+        Engine.Reset();
+        if (!keepPrefs) PlayerPrefs.DeleteAll();
+        foreach (var type in typeof(GameManager).Assembly.GetTypes().Where(t => !t.Name.StartsWith("<")))
+        {
+            foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!field.IsLiteral && !field.IsInitOnly) field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+            type.TypeInitializer?.Invoke(null, null);
+        }
+        Scenes.Register();
+        Engine.LoadScene(0);
+    }
+
+    public string Output => output.ToString();
+
+    public void Do(params string[] lines)
+    {
+        foreach (var line in lines) Commands.Run(line);
+    }
+
+    /// <summary>Picks a mode in the menu and starts it, as a player reaches the drive scene.</summary>
+    public void Drive(bool city = true) =>
+        Do("wait 0.1", "OnGateButtonClick " + (city ? "OnPlayCityButton" : "OnPlayOffRoadButton"), "OnGateButtonClick StartMisions", "wait 4");
+
+    public GameObject this[string name] => Scenes.Find(name);
+    public T Get<T>(string name) => Scenes.Find(name).GetComponent<T>();
+    public string Text(string name) => Get<UnityEngine.UI.Text>(name).text;
+    public bool Active(string name) => this[name].activeInHierarchy;
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        Assert.Empty(Engine.Errors);
+    }
+}
