@@ -17,6 +17,7 @@ public static class Program
         PlayerPrefs.Load();
         Scenes.Register();
         Engine.LoadScene(0);
+        Engine.Frame(Commands.FrameLength);
         string line;
         while (!Engine.QuitRequested && (line = Console.ReadLine()) != null && line.Trim() != "quit")
             Commands.Run(line);

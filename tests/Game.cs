@@ -19,8 +19,17 @@ public sealed class Game : IDisposable
         Launch(keepPrefs);
     }
 
-    /// <summary>A fresh process: no objects, no static state, and empty preferences unless kept.</summary>
+    /// <summary>A fresh launch: scene 0 on a fresh process.</summary>
     public static void Launch(bool keepPrefs)
+    {
+        Reset(keepPrefs);
+        Scenes.Register();
+        Engine.LoadScene(0);
+        Engine.Frame(Commands.FrameLength);
+    }
+
+    /// <summary>A fresh process: no objects, no static state, and empty preferences unless kept.</summary>
+    public static void Reset(bool keepPrefs)
     {
         Engine.Reset();
         if (!keepPrefs) PlayerPrefs.DeleteAll();
@@ -30,8 +39,6 @@ public sealed class Game : IDisposable
                 if (!field.IsLiteral && !field.IsInitOnly) field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
             type.TypeInitializer?.Invoke(null, null);
         }
-        Scenes.Register();
-        Engine.LoadScene(0);
     }
 
     public string Output => output.ToString();
@@ -43,7 +50,7 @@ public sealed class Game : IDisposable
 
     /// <summary>Picks a mode in the menu and starts it, as a player reaches the drive scene.</summary>
     public void Drive(bool city = true) =>
-        Do("wait 0.1", "OnGateButtonClick " + (city ? "OnPlayCityButton" : "OnPlayOffRoadButton"), "OnGateButtonClick StartMisions", "wait 4");
+        Do("OnGateButtonClick " + (city ? "OnPlayCityButton" : "OnPlayOffRoadButton"), "OnGateButtonClick StartMisions", "wait 4");
 
     public GameObject this[string name] => Scenes.Find(name);
     public T Get<T>(string name) => Scenes.Find(name).GetComponent<T>();
