@@ -20,7 +20,13 @@ public static class Program
         Engine.Frame(Commands.FrameLength);
         string line;
         while (!Engine.QuitRequested && (line = Console.ReadLine()) != null && line.Trim() != "quit")
-            Commands.Run(line);
+        {
+            try { Commands.Run(line); }
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentNullException)
+            {
+                Console.WriteLine("bad command: " + line);
+            }
+        }
         PlayerPrefs.Save();
     }
 }

@@ -33,13 +33,13 @@ public sealed class Game : IDisposable
     {
         Engine.Reset();
         if (!keepPrefs) PlayerPrefs.DeleteAll();
-        foreach (var type in typeof(GameManager).Assembly.GetTypes().Where(t => !t.Name.StartsWith("<")))
-        {
-            foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                if (!field.IsLiteral && !field.IsInitOnly) field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-            type.TypeInitializer?.Invoke(null, null);
-        }
+        foreach (var (field, value) in Statics) field.SetValue(null, value);
     }
+
+    // The scripts' static fields as a new process has them, taken before any script runs.
+    static readonly (FieldInfo, object)[] Statics = typeof(GameManager).Assembly.GetTypes()
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
 
     public string Output => output.ToString();
 
