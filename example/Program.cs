@@ -69,10 +69,10 @@ public static class Commands
                 Show(arg);
                 return;
             default:
-                var target = Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>())
-                    .FirstOrDefault(c => c.GetType().GetMethod(words[0], BindingFlags.Public | BindingFlags.Instance) != null);
-                if (target == null) { Console.WriteLine("unknown command or name: " + line); return; }
-                var method = target.GetType().GetMethod(words[0], BindingFlags.Public | BindingFlags.Instance);
+                var (target, method) = Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>())
+                    .Select(c => (c, c.GetType().GetMethod(words[0], BindingFlags.Public | BindingFlags.Instance)))
+                    .FirstOrDefault(found => found.Item2 != null);
+                if (method == null) { Console.WriteLine("unknown command or name: " + line); return; }
                 var parameters = method.GetParameters();
                 Engine.Send(target, words[0], parameters.Length == 0 ? new object[0]
                     : new[] { parameters[0].ParameterType == typeof(int) ? int.Parse(arg) : (object)arg });

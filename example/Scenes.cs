@@ -116,6 +116,9 @@ public static class Scenes
         return go;
     }
 
+    /// <summary>The field an object is named after: "CarGates3" comes from CarGates.</summary>
+    static string FieldOf(string name) => new string(name.TakeWhile(char.IsLetter).ToArray());
+
     static Vector3 Spot() => new Vector3(10 * (made.Count % 10), 0, 10 * (made.Count / 10));
 
     static GameObject Obj(string name, bool active)
@@ -126,7 +129,7 @@ public static class Scenes
             go.transform.position = Spot();
             made[name] = go;
             go.SetActive(active);
-            if (Parts.TryGetValue(new string(name.TakeWhile(char.IsLetter).ToArray()), out var part)) go.AddComponent(part);
+            if (Parts.TryGetValue(FieldOf(name), out var part)) go.AddComponent(part);
         }
         return go;
     }
@@ -159,7 +162,7 @@ public static class Scenes
             return array;
         }
         if (type == typeof(GameObject))
-            return Obj(name, Active.Contains(new string(name.TakeWhile(char.IsLetter).ToArray())));
+            return Obj(name, Active.Contains(FieldOf(name)));
         if (typeof(Component).IsAssignableFrom(type))
         {
             var go = Obj(name, true);

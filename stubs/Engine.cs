@@ -231,9 +231,10 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             time += Time.deltaTime;
             realtime += seconds;
-            foreach (var b in components.OfType<Behaviour>().ToList())
+            var behaviours = components.OfType<Behaviour>().ToList();
+            foreach (var b in behaviours)
                 if (Runs(b) && !b.started) { b.started = true; Send(b, "Start"); }
-            foreach (var b in components.OfType<Behaviour>().ToList())
+            foreach (var b in behaviours)
                 if (Runs(b) && b.started) Send(b, "Update");
             foreach (var co in coroutines.ToList())
                 if (!co.done && co.owner.enabled && frame > co.readyFrame && time >= co.readyTime && realtime >= co.readyRealtime)
