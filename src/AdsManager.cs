@@ -110,6 +110,7 @@ public class AdsManager : MonoBehaviour
     #region Banner Ads
     public void InitSmartBannerAtTop()
     {
+        if (AdmobBanner != null) AdmobBanner.Destroy();
         AdmobBanner = new BannerView(BannerAdId, AdSize.SmartBanner, AdPosition.Top);
 
         AdRequest request = new AdRequest.Builder().Build();
@@ -119,6 +120,7 @@ public class AdsManager : MonoBehaviour
     }
     public void InitSmartBannerAtBottom()
     {
+        if (AdmobBanner != null) AdmobBanner.Destroy();
         AdmobBanner = new BannerView(BannerAdId, AdSize.SmartBanner, AdPosition.Bottom);
         AdRequest request = new AdRequest.Builder().Build(); AdmobBanner.LoadAd(request);
     }
@@ -126,17 +128,19 @@ public class AdsManager : MonoBehaviour
     {
         // The simple top banner anchors TopLeft, unlike the smart top banner, which is centred at
         // Top.
+        if (AdmobBanner != null) AdmobBanner.Destroy();
         AdmobBanner = new BannerView(BannerAdId, AdSize.Banner, AdPosition.TopLeft);
         AdRequest request = new AdRequest.Builder().Build(); AdmobBanner.LoadAd(request);
     }
     public void InitBannerAtBottom()
     {
+        if (AdmobBanner != null) AdmobBanner.Destroy();
         AdmobBanner = new BannerView(BannerAdId, AdSize.Banner, AdPosition.Bottom);
         AdRequest request = new AdRequest.Builder().Build(); AdmobBanner.LoadAd(request);
 
     }
     /// <summary>
-    /// Each Show call builds a new BannerView and replaces the field.
+    /// Each Show call destroys the previous BannerView, builds a new one and replaces the field.
     /// </summary>
     public void ShowSmartBannerAtTop()
     {
@@ -171,6 +175,7 @@ public class AdsManager : MonoBehaviour
     #region Interstitial Ad
     public void InitInterstitial()
     {
+        if (AdmobInterstitial != null) AdmobInterstitial.Destroy();
         AdmobInterstitial = new InterstitialAd(InterstitialAdId);
 
         AdRequest request = new AdRequest.Builder().Build();

@@ -71,7 +71,7 @@ public class CSignalController : MonoBehaviour {
 
 
 	/// <summary>
-	/// Serves the enabled approaches one at a time, in the order ZNeg, ZPlus, XNeg, XPlus. A
+	/// Serves the enabled approaches one at a time, in the order ZNeg, ZPlus, XPlus, XNeg. A
 	/// disabled approach is skipped and keeps red. Realtime waits keep the cycle running while
 	/// Time.timeScale is zero.
 	/// </summary>
@@ -128,7 +128,7 @@ public class CSignalController : MonoBehaviour {
 
 			}
 
-			if (IsXNegSide) {
+			if (IsXPlusSide) {
 				this.ControlSignalColor (Color.red, Color.gray, Color.gray, Color.red, Color.gray,
 					Color.gray, Color.gray, Color.yellow, Color.gray, Color.red, Color.gray, Color.gray);
 				this.ControlSignalState ("Red", "Red", "Yellow", "Red");
@@ -148,7 +148,7 @@ public class CSignalController : MonoBehaviour {
 
 			}
 
-			if (IsXPlusSide) {
+			if (IsXNegSide) {
 				this.ControlSignalColor (Color.red, Color.gray, Color.gray, Color.red, Color.gray,
 					Color.gray, Color.red, Color.gray, Color.gray, Color.gray, Color.yellow, Color.gray);
 				this.ControlSignalState ("Red", "Red", "Red", "Yellow");

@@ -64,12 +64,12 @@ public class FeedbackMoreGamesGenericShareManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Opens the Android chooser with a plain-text send intent. This is JNI-only, so it needs an
-    /// Android player at runtime.
+    /// Opens the Android chooser with a plain-text send intent. This is JNI-only, so it is built
+    /// for the Android player alone and does nothing on other platforms.
     /// </summary>
     public void OpenShareIt()
     {
-        #region ANDROID
+        #if UNITY_ANDROID
         AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
         AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
         // Intent setters return the intent itself, so Call<AndroidJavaObject> is used to match
@@ -84,6 +84,6 @@ public class FeedbackMoreGamesGenericShareManager : MonoBehaviour
         // that owns the task.
         AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
         currentActivity.Call("startActivity", intentObject);
-        #endregion
+        #endif
     }
 }

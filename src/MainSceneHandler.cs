@@ -52,14 +52,13 @@ public class MainSceneHandler : MonoBehaviour
 
     private void Awake()
     {
-        // A first launch gets 1000 coins. The balance label is only written on this path, so on
-        // later launches it keeps whatever text the scene gave it until a purchase or a reward
-        // rewrites it.
+        // A first launch gets 1000 coins. The balance label shows the saved balance on every
+        // launch.
         if (!PlayerPrefs.HasKey("TotalCurrency"))
         {
             PlayerPrefs.SetInt("TotalCurrency", 1000);
-            TotalMoenyTExt.text = PlayerPrefs.GetInt("TotalCurrency").ToString();
         }
+        TotalMoenyTExt.text = PlayerPrefs.GetInt("TotalCurrency").ToString();
 
         // A missing "Sound" key counts as On and is saved that way. Any stored value other than
         // "On" pauses audio.
@@ -145,9 +144,9 @@ public class MainSceneHandler : MonoBehaviour
             OnRewardedAd();
         }
 
-        // Update starts both coroutines on every frame, so many instances run at once; the
-        // ISLoading and IsSceneLoading flags are what make all but the first few do nothing. Each
-        // one that passes the check before the flag is cleared shows the panel and waits again.
+        // Update starts both coroutines on every frame; the ISLoading and IsSceneLoading flags are
+        // what make the others do nothing. Each SceneLoading that passes the check before its flag
+        // is cleared shows the panel and waits again.
         StartCoroutine("MainLoading");
         StartCoroutine("SceneLoading");
 
@@ -157,6 +156,8 @@ public class MainSceneHandler : MonoBehaviour
     {
         if (ISLoading)
         {
+            // Cleared at once, so only the first coroutine shows the loading and raises IsCamOn.
+            ISLoading = false;
 
             if (GameManager.IsHomeAd)
             {
@@ -168,8 +169,7 @@ public class MainSceneHandler : MonoBehaviour
             yield return new WaitForSeconds(1);
 
             // This adds a single frame's deltaTime to the fill, about 0.016 at 60 fps, so the bar
-            // barely moves. Each overlapping coroutine adds its own share before the subtraction
-            // further down.
+            // barely moves until the subtraction further down.
             LoadingBar.GetComponent<Image>().fillAmount += Time.deltaTime;
 
             yield return new WaitForSeconds(2f);
@@ -177,11 +177,6 @@ public class MainSceneHandler : MonoBehaviour
             LoadingPanel.SetActive(false);
 
             LoadingBar.GetComponent<Image>().fillAmount -= Time.deltaTime;
-
-            // This is cleared only after the three-second wait, so every coroutine started during
-            // those seconds also passes the check. Each of them shows the interstitial only if
-            // IsHomeAd is still set, because the first one clears it.
-            ISLoading = false;
         }
 
 
@@ -401,10 +396,11 @@ public class MainSceneHandler : MonoBehaviour
                 }
                 break;
             case "OnColorPickclose":
-                // Closing the picker puts the default colour back, undoing the unpaid preview.
-                // Unlike the back button, this does not reopen GaragePanel.
+                // Closing the picker puts the default colour back, undoing the unpaid preview, and
+                // reopens GaragePanel as the back button does.
                 colorPicker.selectedCarMat.SetColor("_Color", colorPicker.carDefaultColor);
                 ColorPickerScreen.SetActive(false);
+                GaragePanel.SetActive(true);
                 StartCoroutine("PressButton");
                 break;
             case "OnPlayCityButton":

@@ -132,8 +132,9 @@ public class PlayHandler : MonoBehaviour
                 StartCoroutine(PressButton());
                 // MissionNumber was already raised by one when the destination was reached, so
                 // minus one is the track just finished. For example, finishing track 2 saves 3,
-                // and this line hides Levels[2].
-                Levels[(MissionNumber - 1)].SetActive(false); 
+                // and this line hides Levels[2]. A city run keeps the saved number uncapped, so it
+                // wraps over the four tracks.
+                Levels[(MissionNumber - 1) % Levels.Length].SetActive(false); 
                 Application.LoadLevel(1);
                 break;
             case "OnHome":

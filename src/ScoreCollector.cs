@@ -581,12 +581,11 @@ StartCoroutine("MusicCheckPoint");
 		if (other.gameObject.tag == "DropPoint") {
 
 			OkMenu.SetActive (true);
-			AdsManager.Instance.ShowInterstitial ();
 	
-			// This brings objectCounter to 1, which meets the passenger TotalCounter.
+			// This brings objectCounter to 1, which meets the passenger TotalCounter, so Update
+			// pays the reward and shows the interstitial.
 			objectCounter++;
 			Destination [PassengerMissionNo].SetActive (true);
-			custmizer.TotalMoney += MissionReward;
 			PossitonOfPassenger = false;
 
 			passengerPickUp.IsGateOpen = false;
@@ -637,8 +636,9 @@ StartCoroutine("MusicCheckPoint");
 		case "Ok":
 			{
 				StartCoroutine ("PressButton");
-				// Clears every mission and restores the map markers, controls and checkpoint to
-				// the free-roam state.
+				// Clears every mission, stops its countdown and restores the map markers, controls
+				// and checkpoint to the free-roam state.
+				StopCoroutine ("TimerForLevel");
 				for (int i = 0; i < TotalMissionList.Length; i++) {
 					TotalMissionList [i].SetActive (false);
 				}

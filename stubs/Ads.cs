@@ -1,7 +1,7 @@
 // Stand-in for the three ad SDKs the game calls: Google Mobile Ads (AdMob), Chartboost and Unity
 // Ads. A plain local ad network, no server: a request with a non-empty ad unit or game id fills at
 // once, an empty one never does, and with the environment variable ADS_NO_FILL set nothing fills.
-// Showing an ad writes a line naming the network and the kind.
+// Showing an ad, or destroying a shown banner, writes a line naming the network and the kind.
 using System;
 using System.Collections.Generic;
 
@@ -74,6 +74,13 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) => loaded = AdNetwork.Fills(adUnitId);
         public void Show() { if (loaded) AdNetwork.Show("AdMob", size + " banner at " + position); }
         public void Hide() { if (loaded) Console.WriteLine("[AdMob] banner hidden"); }
+
+        /// <summary>Removes the banner from the screen for good.</summary>
+        public void Destroy()
+        {
+            if (loaded) Console.WriteLine("[AdMob] " + size + " banner at " + position + " destroyed");
+            loaded = false;
+        }
     }
 
     public class InterstitialAd
@@ -84,6 +91,7 @@ namespace GoogleMobileAds.Api
         public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
         public void LoadAd(AdRequest request) => loaded = AdNetwork.Fills(adUnitId);
         public bool IsLoaded() => loaded;
+        public void Destroy() => loaded = false;
 
         /// <summary>An interstitial is shown once; it must be loaded again after.</summary>
         public void Show()

@@ -146,8 +146,19 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public Coroutine StartCoroutine(string methodName) =>
-            StartCoroutine((IEnumerator)Engine.Method(GetType(), methodName).Invoke(this, null));
+        public Coroutine StartCoroutine(string methodName)
+        {
+            var co = StartCoroutine((IEnumerator)Engine.Method(GetType(), methodName).Invoke(this, null));
+            co.methodName = methodName;
+            return co;
+        }
+
+        /// <summary>Stops every coroutine this behaviour started by that method name.</summary>
+        public void StopCoroutine(string methodName)
+        {
+            foreach (var co in Engine.coroutines)
+                if (co.owner == this && co.methodName == methodName) co.done = true;
+        }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -164,6 +175,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal string methodName;
         internal bool done;
         internal long readyFrame;
         internal double readyTime, readyRealtime;

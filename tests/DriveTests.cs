@@ -68,6 +68,10 @@ public class DriveTests
         Assert.Equal(4, PlayerPrefs.GetInt("OffroadMissionNo"));
         Assert.Equal(new[] { true, false, false, false }, Enumerable.Range(1, 4).Select(i => game.Active("Levels" + i)));
         Assert.Equal(game["PlayerPosition1"].transform.position, game["PlayerCar"].transform.position);
+        game.Do("OnPlaySceneButtonClick OnHome", "wait 0.1");
+        game.Drive(city: true);
+        game.Do("touch PlayerCar Destination", "OnPlaySceneButtonClick OnNextLeve", "wait 0.1");
+        Assert.Equal((5, true), (PlayerPrefs.GetInt("OffroadMissionNo"), game.Active("City")));
     }
 
     [Fact]
@@ -94,6 +98,8 @@ public class DriveTests
         game.Do("OnWhichMission Ok");
         Assert.Equal((false, false, 1f), (game.Active("OkMenu"), Held(game), Time.timeScale));
         Assert.True(game.Active("Checkpoint"));
+        game.Do("wait 100");
+        Assert.Equal((false, false), (game.Active("MissionFailScreen"), Held(game)));
     }
 
     [Fact]
@@ -185,7 +191,8 @@ public class DriveTests
         Assert.Equal("Dist " + (Vector3.Distance(game["Destination1"].transform.position, car) / 10).ToString("F0"), game.Text("TotalMissionsObject"));
         game.Do("touch PlayerCar DropPoint");
         Assert.True(game.Active("OkMenu"));
-        Assert.Equal((3000, 1), (PlayerPrefs.GetInt("TotalCurrency"), PlayerPrefs.GetInt("PassengerMissionNo")));
+        Assert.Equal((2000, 1), (PlayerPrefs.GetInt("TotalCurrency"), PlayerPrefs.GetInt("PassengerMissionNo")));
+        Assert.Single(game.Output.Split('\n'), l => l.Contains("interstitial"));
     }
 
     [Fact]
@@ -313,6 +320,11 @@ public class DriveTests
         Time.timeScale = 0;
         game.Do("wait 1");
         Assert.Equal("RGRR", string.Concat(new[] { lights.ZNegSignalState, lights.ZPlusSignalState, lights.XPlusSignalState, lights.XNegSignalState }.Select(s => s[0])));
+        lights.IsXNegSide = false;
+        game.Do("wait 9");
+        Assert.Equal(("Yellow", "Red"), (lights.XPlusSignalState, lights.XNegSignalState));
+        game.Do("wait 10");
+        Assert.Equal(("Yellow", "Red"), (lights.ZNegSignalState, lights.XNegSignalState));
     }
 
     [Fact]

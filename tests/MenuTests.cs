@@ -179,6 +179,7 @@ public class MenuTests
         Assert.Equal(Color.red, paint.color);
         game.Do("OnGateButtonClick OnColorPickclose");
         Assert.Equal(Color.white, paint.color);
+        Assert.Equal((false, true), (game.Active("ColorPickerScreen"), game.Active("GaragePanel")));
         game.Do("OnGateButtonClick ColorChangeButton", "pick FF0000", "OnGateButtonClick OnBuyColorButton");
         Assert.Equal(900, PlayerPrefs.GetInt("TotalCurrency"));
         Assert.Equal("900", game.Text("TotalMoenyTExt"));
@@ -266,7 +267,6 @@ public class MenuTests
         Assert.True(game.Active("MainCam"));
         game.Do("wait 0.3");
         Assert.Equal((false, true), (game.Active("MainCam"), game.Active("RotateCam")));
-        // Every loading coroutine of the first 3 s raises IsCamOn again, so switches go on until 11 s.
         game.Do("wait 3");
         game.Do("OnGateButtonClick OnGarageClick", "OnGateButtonClick OnVisualClick", "OnGateButtonClick Tyre", "CamHandling Tyre");
         Assert.Equal((true, false), (game.Active("AnimatedCam"), game.Active("RotateCam")));
@@ -340,6 +340,8 @@ public class MenuTests
     {
         using var game = new Game();
         Assert.Contains("[AdMob] SmartBanner banner at Bottom shown", game.Output);
+        game.Do("ShowBannerAtTop");
+        Assert.Contains("[AdMob] SmartBanner banner at Bottom destroyed", game.Output);
         game.Drive();
         game.Do("touch PlayerCar Destination");
         Assert.Contains("[AdMob] interstitial shown", game.Output);
