@@ -325,7 +325,7 @@ public class AdsManager : MonoBehaviour
 
     #endregion
 
-    #region ChatBoostSDK
+    #region ChartboostSDK
 
 
     /// <summary>

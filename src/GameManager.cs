@@ -80,7 +80,7 @@ public class GameManager : MonoBehaviour
                 PlayerPrefs.SetInt("CurrentHat", 1);
             }
             #endregion
-            #region HspoilerOne
+            #region Light
             for (int i = 1; i <= 7; i++)
             {
                 if (!PlayerPrefs.HasKey("Light" + i.ToString() + "IsUnlocked"))
