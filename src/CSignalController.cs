@@ -181,7 +181,7 @@ public class CSignalController : MonoBehaviour {
 
 		                    Color ZNegRm, Color ZNegYm, Color ZNegGm,
 		                    Color ZPlusRm, Color ZPlusYm, Color ZPlusGm,
-		                    Color XPlusRm, Color xPlusYm, Color XPlusGm,
+		                    Color XPlusRm, Color XPlusYm, Color XPlusGm,
 		                    Color XNegRm, Color XNegYm, Color XNegGm) {
         
 		this.ZNegRm.color = ZNegRm;
@@ -193,7 +193,7 @@ public class CSignalController : MonoBehaviour {
 		this.ZPlusGm.color = ZPlusGm;
         
 		this.XPlusRm.color = XPlusRm;
-		this.XPlusYm.color = xPlusYm;
+		this.XPlusYm.color = XPlusYm;
 		this.XPlusGm.color = XPlusGm;
         
 		this.XNegRm.color = XNegRm;
