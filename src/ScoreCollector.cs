@@ -104,7 +104,7 @@ public GameObject[] PassJoan;
 
 	public Material Tyre;
 	int MissionReward;
-	int GiftPackMiss;
+	int GiftPackMissionNo;
 	int DiamondMissionNo;
 	int PassengerMissionNo;
 	int	TotalGiftPack;
@@ -169,12 +169,12 @@ public GameObject[] PassJoan;
 
 		if(!PlayerPrefs.HasKey("GiftPackMissionNo"))
 		{
-			GiftPackMiss=0;
-			PlayerPrefs.SetInt("GiftPackMissionNo",GiftPackMiss);
+			GiftPackMissionNo=0;
+			PlayerPrefs.SetInt("GiftPackMissionNo",GiftPackMissionNo);
 		}
 		else
 		{
-			GiftPackMiss=PlayerPrefs.GetInt("GiftPackMissionNo");
+			GiftPackMissionNo=PlayerPrefs.GetInt("GiftPackMissionNo");
 
 		}
 		if(!PlayerPrefs.HasKey("DiamondPackMissionNo"))
@@ -227,10 +227,10 @@ public GameObject[] PassJoan;
 			PlayerPrefs.SetInt ("DiamondPackMissionNo", DiamondMissionNo);
 		}
 		if (PlayerPrefs.GetInt ("GiftPackMissionNo") >=5) {
-			GiftPackMiss=0;
+			GiftPackMissionNo=0;
 			MainSceneHandler.WhichLevel = true;
 			Application.LoadLevel (1);
-			PlayerPrefs.SetInt ("GiftPackMissionNo", GiftPackMiss);
+			PlayerPrefs.SetInt ("GiftPackMissionNo", GiftPackMissionNo);
 			print ("fffffffffffffffffffffffffffffffffffff");
 		}
 		if (PlayerPrefs.GetInt ("PassengerMissionNo") >=4) {
@@ -247,8 +247,8 @@ public GameObject[] PassJoan;
 				
 				if(IsGiftPAckMission){
 					IsGiftPAckMission=false;
-					GiftPackMiss++;
-					PlayerPrefs.SetInt ("GiftPackMissionNo", GiftPackMiss);
+					GiftPackMissionNo++;
+					PlayerPrefs.SetInt ("GiftPackMissionNo", GiftPackMissionNo);
 				}
 				if(IsDiamondMission){
 					IsDiamondMission=false;
@@ -286,16 +286,16 @@ public GameObject[] PassJoan;
 
 
 					// Shown in tenths of a world unit: 247 units reads "Dist 25".
-					float GetDistance = Vector3.Distance (Destination [PassengerMissionNo].transform.position, transform.position) / 10;
+					float distance = Vector3.Distance (Destination [PassengerMissionNo].transform.position, transform.position) / 10;
 
-					TotalMissionsObject.text = "Dist "+ GetDistance.ToString ("F0");
+					TotalMissionsObject.text = "Dist "+ distance.ToString ("F0");
 
 				}
 				else
 				{
-					float GetDistance = Vector3.Distance (PicKUpPoint[PassengerMissionNo].transform.position, transform.position) / 10;
+					float distance = Vector3.Distance (PicKUpPoint[PassengerMissionNo].transform.position, transform.position) / 10;
 
-					TotalMissionsObject.text = "Dist "+ GetDistance.ToString ("F0");
+					TotalMissionsObject.text = "Dist "+ distance.ToString ("F0");
 				}
 			}
 			// The flag is cleared first so the boarding sequence starts only once.
@@ -398,36 +398,36 @@ public GameObject[] PassJoan;
             Time.timeScale=0.00001f;
         }
 
-		// GiftPackMiss (0-4) picks the tier. The reward is 300 per item, so tier 2 with 5 items
+		// GiftPackMissionNo (0-4) picks the tier. The reward is 300 per item, so tier 2 with 5 items
 		// pays 1500.
 		if (other.gameObject.tag == "GiftPack") {
 
-			GiftPackMission[GiftPackMiss].SetActive (true);
+			GiftPackMission[GiftPackMissionNo].SetActive (true);
 
 			// The car is held kinematic until the mission is accepted or declined.
 			GetComponent<Rigidbody> ().isKinematic = true;
 			IsGiftPAckMission = true;
 			Gift.SetActive (true);
-			if (GiftPackMiss==0) {
+			if (GiftPackMissionNo==0) {
 				IsFirstLevel=true;
 				TotalCounter = 2;
 				Timer = 100;
 			}
-			if (GiftPackMiss==1) {
+			if (GiftPackMissionNo==1) {
 				TotalCounter = 4;
 				Timer = 250;
 
 			}
-			if (GiftPackMiss==2) {
+			if (GiftPackMissionNo==2) {
 
 				TotalCounter = 5;
 				Timer = 350;
 			}
-			if (GiftPackMiss==3) {
+			if (GiftPackMissionNo==3) {
 				TotalCounter = 6;
 				Timer = 450;
 			}
-			if (GiftPackMiss==4) {
+			if (GiftPackMissionNo==4) {
 				TotalCounter = 8;
 				Timer = 600;
 			}
@@ -436,7 +436,7 @@ public GameObject[] PassJoan;
 			SecText.enabled = true;
 			TotalMissionsObject.enabled = true;
 			MissionDiscriptionMenu.SetActive (true);
-			if (GiftPackMiss==0) {
+			if (GiftPackMissionNo==0) {
 				TotalMissionsObjectDiscription.text = "Collect GiftPack Within Given Time  " + TotalCounter.ToString("0")+"\n\n REWARD   " +300 * TotalCounter ;
 			}
 			else
@@ -678,7 +678,7 @@ StartCoroutine("MusicCheckPoint");
 				IsTime = true;
 				ISSelectMission = true;
 				// Mission item markers are shown only while a first tier is current.
-				if (DiamondMissionNo==0 || GiftPackMiss==0) {
+				if (DiamondMissionNo==0 || GiftPackMissionNo==0) {
 					for (int j = 0; j < MissionsThingsOnMap.Length; j++) {
 
 						MissionsThingsOnMap [j].GetComponent<MapMarker> ().isActive = true;
@@ -916,13 +916,13 @@ StartCoroutine("MusicCheckPoint");
 	}
 	IEnumerator MisionMapShow(){
 
-		GiftPackMission[GiftPackMiss].SetActive (true);
+		GiftPackMission[GiftPackMissionNo].SetActive (true);
 
 			DiamondMissionList[DiamondMissionNo].SetActive (true);
 		 	
 
 		yield return new WaitForSeconds (0.4f);
-		GiftPackMission [GiftPackMiss].SetActive (false);
+		GiftPackMission [GiftPackMissionNo].SetActive (false);
 
 			DiamondMissionList[DiamondMissionNo].SetActive (false);
 	}
